@@ -479,7 +479,7 @@ public class UIController : MonoBehaviour
             CrossButtonTap.SetActive(false);
             UnlockAllVehiclesPromp.SetActive(false);
         }
-        chart_Ads.chart_AdsInstance.ShowAds();
+        ShowInterstitialScript.instance.ShowInterstitialButtonClicked();
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
         _MainMenuPanel.SetActive(false);
         _GaragePanel.SetActive(true);
@@ -499,7 +499,7 @@ public class UIController : MonoBehaviour
     #region LevelPanelFunction
     public void LevelBackButton()
     {
-        chart_Ads.chart_AdsInstance.ShowAds();
+        ShowInterstitialScript.instance.ShowInterstitialButtonClicked();
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
         _GaragePanel.SetActive(true);
         _levelPanel.SetActive(false);
@@ -562,7 +562,7 @@ public class UIController : MonoBehaviour
     public void StoreRewardedVideo()
     {
         PlayerPrefs.SetInt("REWARD_VIDEO", 2);
-        ObvevelUnityAd._ObvevelUnityAdInstance.ShowRewardedAd();
+        ShowRewardedVideoScript.instance.ShowRewardedVideoButtonClicked();
     }
     public void Purchase_4()
     {
@@ -723,7 +723,7 @@ public class UIController : MonoBehaviour
     public void FiveVideoWatchButton()
     {
         PlayerPrefs.SetInt("REWARD_VIDEO", 6);
-        ObvevelUnityAd._ObvevelUnityAdInstance.ShowRewardedAd();
+        ShowRewardedVideoScript.instance.ShowRewardedVideoButtonClicked();
     }
     public void GarageWatchFiveVideoButton()
     {

@@ -314,7 +314,7 @@ public class UIManagerGamePlay : MonoBehaviour
 
     public void PauseReloadButton()
     {
-        chart_Ads.chart_AdsInstance.ShowAds();
+        ShowInterstitialScript.instance.ShowInterstitialButtonClicked();
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
         // timeScale must go back to 1 before loading. Otherwise the next scene starts frozen and
         // the loading coroutine may stall.
@@ -488,7 +488,7 @@ public class UIManagerGamePlay : MonoBehaviour
     public void AddMoreTime2ndChanceWatchVideo()
     {
         PlayerPrefs.SetInt("REWARD_VIDEO", 4);
-        ObvevelUnityAd._ObvevelUnityAdInstance.ShowRewardedAd();
+        ShowRewardedVideoScript.instance.ShowRewardedVideoButtonClicked();
     }
 
     /// <summary>
@@ -561,7 +561,7 @@ public class UIManagerGamePlay : MonoBehaviour
 
     public void FailRetry()
     {
-        chart_Ads.chart_AdsInstance.ShowAds();
+        ShowInterstitialScript.instance.ShowInterstitialButtonClicked();
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
         StartCoroutine(LoadAsynchronously((SceneManager.GetActiveScene().name).ToString()));
     }
