@@ -46,6 +46,10 @@ public static class Scenes
         shop._train4Price = 3000;
         shop._uiController = ui;
         ui._trainShopScript = shop;
+        Fill(ui);
+        shop._storepanel = ui._StorePanel;
+        shop._garagePanel = ui._GaragePanel;
+        shop._allTrain = ui._allTrain;
         Add<LevelLockUnlock>("LevelLockUnlock")._uiController = ui;
         Add<ExitImgChange>("ExitImgChange").UIcont = ui;
         Add<offer_sheet>("offer_sheet");

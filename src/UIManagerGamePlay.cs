@@ -739,9 +739,8 @@ public class UIManagerGamePlay : MonoBehaviour
         ClaimActiveDul.SetActive(false);
         ShowInterstitialScript.instance.ShowInterstitialButtonClicked();
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
-        // Assumes the build order puts _LevelN at build index N-1, so index + 1 is the next level
-        // number.
-        PlayerPrefs.SetInt("SELECTED_LEVEL", SceneManager.GetActiveScene().buildIndex + 1);
+        // The build order puts _LevelN at build index N-1, so index + 2 is the next level number.
+        PlayerPrefs.SetInt("SELECTED_LEVEL", SceneManager.GetActiveScene().buildIndex + 2);
         StartCoroutine(LoadAsynchronously("_Level" + (PlayerPrefs.GetInt("SELECTED_LEVEL")).ToString()));
     }
 
