@@ -439,9 +439,8 @@ public class Dooropen : MonoBehaviour
     public void Continue_Door()
     {
         PausePanel.SetActive(false);
-        // Resets the time scale but not AudioListener.pause, so audio paused in PauseGame stays
-        // paused.
         Time.timeScale = 1;
+        AudioListener.pause = false;
 
     }
 

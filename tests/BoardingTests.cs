@@ -66,7 +66,7 @@ public class BoardingTests : GameTest
         Assert.Equal("ON", PlayerPrefs.GetString("SOUND"));
         Assert.Equal(140f, soundButton.localPosition.x);
         Do("Continue_Door");
-        Assert.False(door.PausePanel.activeSelf);
+        Assert.False(door.PausePanel.activeSelf || AudioListener.pause);
         Assert.Equal(1f, Time.timeScale);
         Do("PauseGame");
         Do("Retry_Door");
