@@ -296,7 +296,10 @@ public class MenuTests : GameTest
         Assert.True(ui._MainMenuPanel.activeSelf);
         PlayerPrefs.SetInt("UnlockEveryThing", 1);
         Assert.DoesNotContain("Ad played", Do("MenuExitButton"));
-        Assert.Contains("OpenURL", Do("ExitMoreAppsButton") + Do("ExitGame1Link") + Do("ExitGame2Link") + Do("MenuMoreAppsButton"));
+        foreach (var link in new[] { "ExitMoreAppsButton", "ExitGame1Link", "ExitGame2Link", "MenuMoreAppsButton" })
+        {
+            Assert.Contains("OpenURL https://play.google.com/store/apps/", Do(link));
+        }
         Do("ExitYesButton");
         Assert.True(Host.quit);
     }
