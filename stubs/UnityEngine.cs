@@ -435,11 +435,15 @@ namespace UnityEngine
         public bool isKinematic;
     }
 
+    /// <summary>Nothing is drawn, so only the main colour "_Color" is kept.</summary>
     public class Material : Object
     {
-        readonly Dictionary<string, Color> _colors = new Dictionary<string, Color>();
         public Color color;
-        public void SetColor(string name, Color value) => _colors[name] = value;
+
+        public void SetColor(string name, Color value)
+        {
+            if (name == "_Color") color = value;
+        }
     }
 
     public class MeshRenderer : Component
