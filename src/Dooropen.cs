@@ -448,6 +448,7 @@ public class Dooropen : MonoBehaviour
     {
         SceneManager.LoadScene("_Door");
         Time.timeScale = 1;
+        AudioListener.pause = false;
     }
 
     public void PauseSoundButton()

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's end, tagged complete_point. When the player engine enters it before the level has
-/// failed, the train brakes, both timers stop, the next level unlocks and the complete panel opens
+/// The level's end, tagged complete_point. When the player engine first enters it before the level
+/// has failed, the train brakes, both timers stop, the next level unlocks and the complete panel opens
 /// a moment later.
 /// </summary>
 public class LevelComplete : MonoBehaviour
@@ -20,7 +20,7 @@ public class LevelComplete : MonoBehaviour
 
     private void OnTriggerEnter(Collider coll)
     {
-        if (coll.gameObject.tag == "player_engine" && !LevelFailed._levelFail)
+        if (coll.gameObject.tag == "player_engine" && !LevelFailed._levelFail && !_levelCompleted)
         {
             _levelCompleted = true;
             _powerBreak.MyPowerBreak();

@@ -591,8 +591,8 @@ public class UIController : MonoBehaviour
         {
             _moveValueGarageCamera += 30f;
         }
-        // Each case hides only its neighbours. This works only because the view moves one step at
-        // a time. A jump of two steps would leave the old details panel visible.
+        // Each case hides only its neighbours, as this view moves one step at a time. Jumps go
+        // through GarageLeftMoveButton, whose cases hide every other details panel.
         switch ((int)_moveValueGarageCamera)
         {
             case 0:
@@ -656,6 +656,7 @@ public class UIController : MonoBehaviour
                 _train1Details.SetActive(true);
                 _train4Details.SetActive(false);
                 _train2Details.SetActive(false);
+                _train3Details.SetActive(false);
                 _trainShopScript.Train1();
                 break;
             case 30:
@@ -663,6 +664,7 @@ public class UIController : MonoBehaviour
                 _train2Details.SetActive(true);
                 _train1Details.SetActive(false);
                 _train3Details.SetActive(false);
+                _train4Details.SetActive(false);
                 if (PlayerPrefs.GetInt("TRAIN2") == 1)
                 {
                     _trainShopScript.Train2();
@@ -673,6 +675,7 @@ public class UIController : MonoBehaviour
                 _train3Details.SetActive(true);
                 _train2Details.SetActive(false);
                 _train4Details.SetActive(false);
+                _train1Details.SetActive(false);
                 if (PlayerPrefs.GetInt("TRAIN3") == 1)
                 {
                     _trainShopScript.Train3();
@@ -682,6 +685,8 @@ public class UIController : MonoBehaviour
                 _TargetPosGarage = new Vector3(28.89f, 5.70f, -7.04f);
                 _train4Details.SetActive(true);
                 _train3Details.SetActive(false);
+                _train1Details.SetActive(false);
+                _train2Details.SetActive(false);
                 if (PlayerPrefs.GetInt("TRAIN4") == 1)
                 {
                     _trainShopScript.Train4();

@@ -463,11 +463,12 @@ public class UIManagerGamePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the crash path, this leaves the game timer alone. TimerStart has already cancelled
-    /// itself before calling this method.
+    /// Stops the game timer, as the crash path does: level 1's own timer can call this while the
+    /// game timer still runs.
     /// </summary>
     public void LevelFailWhenTimeOut()
     {
+        CancelInvoke("TimerStart");
 
         _failPanelTween.ResetToBeginning();
         _failPanelTween.PlayForward();

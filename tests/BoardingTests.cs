@@ -71,6 +71,7 @@ public class BoardingTests : GameTest
         Do("PauseGame");
         Do("Retry_Door");
         Assert.Equal(1f, Time.timeScale);
+        Assert.False(AudioListener.pause);
         Assert.NotSame(door, Find<Dooropen>());
         Do("PauseGame");
         Do("Home_Door");

@@ -119,6 +119,10 @@ public class LevelTests : GameTest
         Wait(1);
         Assert.Equal(10, Pref("COMPLETED_LEVEL"));
         Assert.False(ui._nextButton.activeSelf);
+        int xp = Pref("TOTAL_XP");
+        Do("touch CompletePoint");
+        Wait(2);
+        Assert.Equal(xp, Pref("TOTAL_XP"));
     }
 
     [Fact]
@@ -191,6 +195,11 @@ public class LevelTests : GameTest
         Assert.False(ui._levelFailPanel.activeSelf);
         Assert.True(ui._GamePlayPanel.activeSelf);
         Assert.Equal("00 : 59", ui._leveltimer.text);
+        ui = Level(1);
+        Wait(82);
+        Do("AddMoreTime2ndChanceWatchVideo");
+        Wait(10);
+        Assert.Equal("00 : 49", ui._leveltimer.text);
     }
 
     [Fact]

@@ -189,6 +189,11 @@ public class MenuTests : GameTest
         Assert.Equal(90f, ui._moveValueGarageCamera);
         Assert.Equal(4, Pref("SELECTED_TRAIN"));
         Assert.False(ui._garageRightMoveButton.activeSelf);
+        PlayerPrefs.SetInt("SELECTED_TRAIN", 2);
+        Do("GarageBackButton");
+        Do("MenuGarageButton");
+        Assert.True(ui._train2Details.activeSelf);
+        Assert.False(ui._train4Details.activeSelf);
     }
 
     [Fact]
