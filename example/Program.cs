@@ -5,24 +5,28 @@
 //   speed V                          the player engine's speed
 //   touch NAME [BY]                  BY (the player engine unless named) touches NAME
 //   load SCENE                       opens a scene by name, as the editor does
-// After each line it prints what changed on the screen.
+//   network on|off                   the device's connection
+//   ads finish|skip|none             the next videos finish, are skipped, or none is ready
+//   signin                           the player signs in
+// After each line it prints what changed on the screen; when a scene opens, what it shows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using ZenFulcrum.Track;
 using Object = UnityEngine.Object;
 
 public static class Host
 {
     public static bool quit;
-    static bool _hooked;
+    static bool _hooked, _opened;
 
     static void Main()
     {
-        Start();
-        Console.WriteLine("scene: Main Menu");
+        Console.Write(Start());
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
@@ -32,17 +36,21 @@ public static class Host
         }
     }
 
-    /// <summary>Opens the scene and runs its first frame.</summary>
-    public static void Start(string scene = "Main Menu")
+    /// <summary>Opens the scene, runs its first frame and returns what it shows.</summary>
+    public static string Start(string scene = "Main Menu")
     {
         if (!_hooked)
         {
-            SceneManager.sceneLoaded += (opened, mode) => Scenes.Build(opened.name);
+            SceneManager.sceneLoaded += (opened, mode) =>
+            {
+                Scenes.Build(opened.name);
+                _opened = true;
+            };
             Application.quitting += () => quit = true;
             _hooked = true;
         }
         quit = false;
-        Do("load " + scene);
+        return Do("load " + scene);
     }
 
     public static string Do(string line)
@@ -50,8 +58,8 @@ public static class Host
         var words = line.Trim().Split(' ');
         var rest = string.Join(" ", words.Skip(1));
         var before = Screen();
-        var scene = SceneManager.GetActiveScene().name;
         var said = "";
+        _opened = false;
         switch (words[0])
         {
             case "wait":
@@ -65,18 +73,36 @@ public static class Host
                 break;
             case "load":
                 SceneManager.LoadScene(rest);
-                PlayerLoop.Frame();
+                break;
+            case "network":
+                Application.internetReachability = rest == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                break;
+            case "ads":
+                Advertisement.ready = rest != "none";
+                Advertisement.result = rest == "skip" ? ShowResult.Skipped : ShowResult.Finished;
+                break;
+            case "signin":
+                Social.localUser.authenticated = true;
                 break;
             default:
                 if (Click(words[0], words.Length > 1 ? int.Parse(words[1]) : (int?)null) == 0) said = "  nothing has " + words[0] + "\n";
                 break;
         }
         PlayerLoop.Frame();
-        if (SceneManager.GetActiveScene().name != scene) return said + "  scene: " + SceneManager.GetActiveScene().name + "\n";
+        if (_opened)
+        {
+            // The new scene's Start runs on the frame after the switch.
+            PlayerLoop.Frame();
+            return said + "  scene: " + SceneManager.GetActiveScene().name + "\n" + string.Concat(Screen()
+                .Where(a => (a.Key as GameObject ?? (a.Key as Component)?.gameObject)?.activeInHierarchy == true)
+                .Select(a => "    " + Name(a.Key) + ": " + a.Value + "\n"));
+        }
         var after = Screen();
         return said + string.Concat(after.Where(a => !before.TryGetValue(a.Key, out var was) || was != a.Value)
-            .Select(a => "  " + a.Key.name + ": " + a.Value + "\n"));
+            .Select(a => "  " + Name(a.Key) + ": " + a.Value + "\n"));
     }
+
+    static string Name(object key) => key is Object o ? o.name : key.ToString();
 
     public static void Run(float seconds)
     {
@@ -120,11 +146,14 @@ public static class Host
         return true;
     }
 
-    /// <summary>What the screen shows: each object shown or hidden, each Text and each Image's state.</summary>
-    static Dictionary<Object, string> Screen()
+    /// <summary>
+    /// What the screen shows: the pause, each object shown or hidden, each Text, each Image and
+    /// its sprite, each sound, each tween at rest at its start or end, and each track's drive.
+    /// </summary>
+    static Dictionary<object, string> Screen()
     {
-        var screen = new Dictionary<Object, string>();
-        var objects = new Stack<GameObject>(SceneManager.GetActiveScene().GetRootGameObjects());
+        var screen = new Dictionary<object, string> { ["Time.timeScale"] = "" + Time.timeScale, ["AudioListener.pause"] = "" + AudioListener.pause };
+        var objects = new Stack<GameObject>(SceneManager.GetActiveScene().GetRootGameObjects().Reverse());
         while (objects.Count > 0)
         {
             var o = objects.Pop();
@@ -132,8 +161,14 @@ public static class Host
             var text = o.GetComponent<Text>();
             if (text != null) screen[text] = "\"" + text.text.Replace("\n", "\\n") + "\"";
             var image = o.GetComponent<Image>();
-            if (image != null) screen[image] = image.enabled ? "image on" : "image off";
-            for (int i = 0; i < o.transform.childCount; i++) objects.Push(o.transform.GetChild(i).gameObject);
+            if (image != null) screen[image] = (image.enabled ? "image on" : "image off") + (image.sprite == null ? "" : ", sprite " + image.sprite.name);
+            var sound = o.GetComponent<AudioSource>();
+            if (sound != null) screen[sound] = sound.isPlaying ? "playing " + sound.clip?.name : "silent";
+            var tween = o.GetComponent<UITweener>();
+            if (tween != null && tween.tweenFactor % 1f == 0f) screen[tween] = tween.tweenFactor == 0f ? "tween at its start" : "tween at its end";
+            var track = o.GetComponent<Track>();
+            if (track != null) screen[track] = "target speed " + track.acceleration.targetSpeed + ", force " + track.acceleration.maxForce + ", brakes " + track.brakes.maxForce;
+            for (int i = o.transform.childCount - 1; i >= 0; i--) objects.Push(o.transform.GetChild(i).gameObject);
         }
         return screen;
     }

@@ -1,6 +1,7 @@
 // Builds each scene, when it opens, from the game's real classes, as Unity's scene files would:
 // only the objects, tags, references and tween end points that the scripts need. Fill gives the
-// remaining engine fields a new object named after the field.
+// remaining engine fields a new object named after the field, hidden when the game's code shows it
+// only on a click or an event.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,17 @@ public static class Scenes
 {
     /// <summary>DoorOut's station scene, which nothing in the game opens.</summary>
     public const string Station = "_Station";
+
+    /// <summary>The fields whose objects the game's code shows only on a click or an event.</summary>
+    static readonly HashSet<string> Hidden = new HashSet<string>
+    {
+        "BlackBg", "CrossButtonTap", "UnlockEverthingPromp", "UnlockAllVehiclesPromp", "UnlockAllLevelsPromp", "LevelTapRewardPromp",
+        "BgImg1", "BgImg2", "BgImg3", "BgImg4", "BgImg5", "ExitAds1", "ExitAds2", "ExitAds3", "ExitAds4", "ExitAds5",
+        "_loadingScreen", "_NoNetconnection", "OfferSheetBlackPage", "OfferSheetBlackPage_store",
+        "manwalk_sitting", "womenwalk2_sitting", "womenwalk3_sitting", "womenwalk4_sitting", "PassangerBoard", "DoorClosing", "PausePanel", "sound_off",
+        "passangerOutMsg", "DoorCloseMsg",
+        "_respawnImage", "_timeOutImage", "_crashedImage", "_2ndChanceButton", "_failRetryButton", "_failHomeButton", "ClaimActiveDul",
+    };
 
     public static void Build(string scene)
     {
@@ -34,7 +46,7 @@ public static class Scenes
         Add<Text>("profile_name").gameObject.tag = "profile_name";
         Add<Image>("profile_pic").gameObject.tag = "profile_pic";
         var ui = Add<UIController>("UIController");
-        ui.gameObject.AddComponent<AudioSource>();
+        Sound(ui.gameObject, "menu music");
         ui._levelGridMoveSpeed = 0.2f;
         ui._GarageCameraMoveSpeed = 0.1f;
         ui._lockImage = Enumerable.Range(2, 9).Select(level => new GameObject("_lockImage" + level)).ToList();
@@ -121,7 +133,7 @@ public static class Scenes
         complete._allLevelTimer = timer;
         complete._powerBreak = powerBreak;
         var crash = Trigger("CrashPoint");
-        crash.AddComponent<AudioSource>();
+        Sound(crash, "fail sound");
         crash.AddComponent<FailPointSound>();
         var failed = crash.AddComponent<LevelFailed>();
         failed._uiManagerGamePlay = ui;
@@ -130,19 +142,26 @@ public static class Scenes
         aiStart.aiTrainTrack = Add<Track>("AITrack");
         aiStart._AITrainSpeed = 10f;
         aiStart.signal = Add<MeshRenderer>("Signal").gameObject;
-        Trigger("AISoundPlayPoint").AddComponent<AudioSource>().gameObject.AddComponent<AISoundPlayPoint>();
-        Add<AudioSource>("StationAnnoucement").gameObject.AddComponent<StationAnnoucementSound>();
+        Sound(Trigger("AISoundPlayPoint"), "AI train sound").gameObject.AddComponent<AISoundPlayPoint>();
+        Sound(new GameObject("StationAnnoucement"), "station announcement").gameObject.AddComponent<StationAnnoucementSound>();
         Trigger("SpeedCheckPoint").tag = "speed_checkpoint";
     }
 
     /// <summary>The ad and button-sound objects that the scripts reach through their statics.</summary>
     static void Services()
     {
-        Add<AudioSource>("ButtonSoundManager").gameObject.AddComponent<ButtonSoundManager>();
+        Sound(new GameObject("ButtonSoundManager"), "button click").gameObject.AddComponent<ButtonSoundManager>();
         Add<ShowRewardedVideoScript>("Ads").gameObject.AddComponent<ShowInterstitialScript>();
     }
 
     static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
+    static AudioSource Sound(GameObject holder, string clip)
+    {
+        var sound = holder.AddComponent<AudioSource>();
+        sound.clip = new AudioClip { name = clip };
+        return sound;
+    }
 
     static GameObject Trigger(string name)
     {
@@ -170,7 +189,12 @@ public static class Scenes
         {
             var type = field.FieldType;
             if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || field.GetValue(behaviour) != null) continue;
-            if (type == typeof(GameObject)) field.SetValue(behaviour, new GameObject(field.Name));
+            if (type == typeof(GameObject))
+            {
+                var made = new GameObject(field.Name);
+                made.SetActive(!Hidden.Contains(field.Name));
+                field.SetValue(behaviour, made);
+            }
             else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) field.SetValue(behaviour, Activator.CreateInstance(type));
             else if (type.Assembly != typeof(GameObject).Assembly) continue;
             else if (type.IsSubclassOf(typeof(Component))) field.SetValue(behaviour, new GameObject(field.Name).AddComponent(type));

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Social, the sign-in and achievements service. Nobody signs in unless a test
-// does; ReportProgress records the achievement id and calls back.
+// or the example's `signin` does; ReportProgress prints and records the achievement id and calls
+// back.
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +18,7 @@ namespace UnityEngine
 
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
+            Debug.Log("Achievement reported: " + achievementID);
             reported.Add(achievementID);
             callback(true);
         }

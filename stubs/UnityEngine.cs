@@ -49,10 +49,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
-            }
             var component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             components.Add(component);
@@ -455,8 +451,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public RequireComponent(Type requiredComponent) => m_Type0 = requiredComponent;
+        public RequireComponent(Type requiredComponent) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

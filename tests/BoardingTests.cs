@@ -22,6 +22,7 @@ public class BoardingTests : GameTest
         Assert.False(door.Close_DoorButton.GetComponent<Image>().enabled);
         Do("OpenTheDoor");
         Assert.False(door.Open_DoorButton.GetComponent<Image>().enabled);
+        Assert.True(door.PassangerBoard.activeSelf);
         Assert.True(door.womenwalk2.GetComponent<Animator>().enabled);
         Wait(2.1f);
         Assert.False(door.womenwalk2.activeSelf);

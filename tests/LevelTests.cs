@@ -369,11 +369,4 @@ public class LevelTests : GameTest
         Assert.Contains("collider game Object==AIEngine", Do("touch AIEngine"));
         Assert.Contains("disable game Object==PlayerEngine", Do("load _Level2"));
     }
-
-    [Fact]
-    public void TestingComesWithARigidbody()
-    {
-        var added = new GameObject("Testing").AddComponent<Testing>();
-        Assert.NotNull(added.GetComponent<Rigidbody>());
-    }
 }

@@ -328,6 +328,8 @@ public class MenuTests : GameTest
     public void UnlockPromptsFollowTheStoredFlags()
     {
         var ui = Menu();
+        ui.BlackBg.SetActive(true);
+        ui.LevelTapRewardPromp.SetActive(true);
         Do("CrossButton");
         Assert.False(ui.BlackBg.activeSelf || ui.CrossButtonTap.activeSelf || ui.UnlockEverthingPromp.activeSelf || ui.LevelTapRewardPromp.activeSelf);
         Assert.True(ui.HideRemoveadsButton.activeSelf && ui.WatchRemoveButton.activeSelf && ui.UnlockAllHideButton.activeSelf && ui.UnlockAlltrainicon.activeSelf);
@@ -349,6 +351,7 @@ public class MenuTests : GameTest
     public void TempClosesTheOverlayOnce()
     {
         var ui = Menu();
+        ui.BlackBg.SetActive(true);
         PlayerPrefs.SetInt("Temp", 1);
         Do("wait 0");
         Assert.False(ui.BlackBg.activeSelf);
@@ -386,7 +389,6 @@ public class MenuTests : GameTest
     {
         Menu();
         var sheet = Find<GotPoint_sheet>();
-        sheet.OfferSheetBlackPage_store.SetActive(false);
         Purchaser.GetcoinsCongrats = true;
         Do("wait 0");
         Assert.False(Purchaser.GetcoinsCongrats);
