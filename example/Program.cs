@@ -94,7 +94,7 @@ public static class Host
             // The new scene's Start runs on the frame after the switch.
             PlayerLoop.Frame();
             return said + "  scene: " + SceneManager.GetActiveScene().name + "\n" + string.Concat(Screen()
-                .Where(a => (a.Key as GameObject ?? (a.Key as Component)?.gameObject)?.activeInHierarchy == true)
+                .Where(a => a.Key is string || (a.Key as GameObject ?? (a.Key as Component)?.gameObject)?.activeInHierarchy == true)
                 .Select(a => "    " + Name(a.Key) + ": " + a.Value + "\n"));
         }
         var after = Screen();
