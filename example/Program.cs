@@ -165,7 +165,7 @@ public static class Host
             var sound = o.GetComponent<AudioSource>();
             if (sound != null) screen[sound] = sound.isPlaying ? "playing " + sound.clip?.name : "silent";
             var tween = o.GetComponent<UITweener>();
-            if (tween != null && tween.tweenFactor % 1f == 0f) screen[tween] = tween.tweenFactor == 0f ? "tween at its start" : "tween at its end";
+            if (tween != null && (tween.tweenFactor == 0f || tween.tweenFactor == 1f)) screen[tween] = tween.tweenFactor == 0f ? "tween at its start" : "tween at its end";
             var track = o.GetComponent<Track>();
             if (track != null) screen[track] = "target speed " + track.acceleration.targetSpeed + ", force " + track.acceleration.maxForce + ", brakes " + track.brakes.maxForce;
             for (int i = o.transform.childCount - 1; i >= 0; i--) objects.Push(o.transform.GetChild(i).gameObject);
