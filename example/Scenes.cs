@@ -19,7 +19,6 @@ public static class Scenes
     /// <summary>The fields whose objects the game's code shows only on a click or an event.</summary>
     static readonly HashSet<string> Hidden = new HashSet<string>
     {
-        "BlackBg", "CrossButtonTap", "UnlockEverthingPromp", "UnlockAllVehiclesPromp", "UnlockAllLevelsPromp", "LevelTapRewardPromp",
         "BgImg1", "BgImg2", "BgImg3", "BgImg4", "BgImg5", "ExitAds1", "ExitAds2", "ExitAds3", "ExitAds4", "ExitAds5",
         "_loadingScreen", "_NoNetconnection", "OfferSheetBlackPage", "OfferSheetBlackPage_store",
         "manwalk_sitting", "womenwalk2_sitting", "womenwalk3_sitting", "womenwalk4_sitting", "PassangerBoard", "DoorClosing", "PausePanel", "sound_off",

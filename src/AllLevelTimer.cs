@@ -37,16 +37,16 @@ public class AllLevelTimer : MonoBehaviour
 
     public void TimerStart()
     {
-        // Unlike the main timer, this one ignores the completed and failed flags, so only
-        // StopTimerAfterComplete stops it.
-        if (_givenTime >= 1)
+        // Like the main timer, while the level is failed this one neither counts nor ends. It
+        // ignores the completed flag, so StopTimerAfterComplete stops it.
+        if (_givenTime >= 1 && !LevelFailed._levelFail)
         {
             float timeLeft = _givenTime -= 1;
             float minutes = Mathf.Floor(timeLeft / 60);
             float seconds = timeLeft % 60;
             _leveltimer.text = minutes.ToString("00") + " : " + seconds.ToString("00");
         }
-        else
+        else if (!LevelFailed._levelFail)
         {
             CancelInvoke("TimerStart");
             LevelFailed._levelFail = true;

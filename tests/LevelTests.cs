@@ -50,6 +50,15 @@ public class LevelTests : GameTest
         Do("AllLevelTimer.StopTimerAfterComplete");
         Wait(82);
         Assert.False(Find<UIManagerGamePlay>()._levelFailPanel.activeSelf);
+        ui = Level(1);
+        timer = Find<AllLevelTimer>();
+        Do("touch CrashPoint");
+        Wait(85);
+        Assert.True(ui._crashedImage.activeSelf);
+        Assert.False(ui._timeOutImage.activeSelf || ui._2ndChanceButton.activeSelf);
+        Do("RespwanWatchVideoWhenCrashedShowReward");
+        Wait(1);
+        Assert.Equal("01 : 19", timer._leveltimer.text);
     }
 
     [Fact]
