@@ -344,7 +344,8 @@ public class LevelLockUnlock : MonoBehaviour {
             
                 ShowRewardedVideoScript.instance.ShowRewardedVideoButtonClicked();
                 // The flag is set as soon as the video is requested. This method does not look at
-                // how the video ends, and the level load starts straight after.
+                // how the video ends, and the level load starts straight after; the handler grants
+                // the cash only for a finished video.
                 PlayerPrefs.SetInt("REWARD_VIDEO", 1);                      
 
                 PlaySelectLevel();
