@@ -458,22 +458,17 @@ public class Dooropen : MonoBehaviour
         if (PlayerPrefs.GetString("SOUND").Contains("ON"))
         {
             PlayerPrefs.SetString("SOUND", "OFF");
-            Vector3 mypauseVect = _pauseSoundButton.GetComponent<RectTransform>().localPosition;
-            // The value read on the line before is overwritten; the button simply jumps to x = 200
-            // for off and x = 140 for on.
-            mypauseVect = new Vector3(200f, 16f, 0f);
+            // The button jumps to x = 200 for off and x = 140 for on.
             sound_on.SetActive(false);
             sound_off.SetActive(true);
-            _pauseSoundButton.GetComponent<RectTransform>().localPosition = mypauseVect;
+            _pauseSoundButton.GetComponent<RectTransform>().localPosition = new Vector3(200f, 16f, 0f);
         }
         else if (PlayerPrefs.GetString("SOUND").Contains("OFF"))
         {
             PlayerPrefs.SetString("SOUND", "ON");
-            Vector3 mypauseVect = _pauseSoundButton.GetComponent<RectTransform>().localPosition;
-            mypauseVect = new Vector3(140f, 16f, 0f);
             sound_on.SetActive(true);
             sound_off.SetActive(false);
-            _pauseSoundButton.GetComponent<RectTransform>().localPosition = mypauseVect;
+            _pauseSoundButton.GetComponent<RectTransform>().localPosition = new Vector3(140f, 16f, 0f);
         }
     }
 

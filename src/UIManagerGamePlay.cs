@@ -88,17 +88,13 @@ public class UIManagerGamePlay : MonoBehaviour
 
         if (PlayerPrefs.GetString("SOUND").Contains("ON"))
         {
-            Vector3 soundTogglePosition = _pauseSoundButton.GetComponent<RectTransform>().localPosition;
             // The toggle position encodes sound state: x 98 means ON and x 148 means OFF.
             // PauseSoundButton must use the same two values.
-            soundTogglePosition = new Vector3(98f, 0f, 0f);
-            _pauseSoundButton.GetComponent<RectTransform>().localPosition = soundTogglePosition;
+            _pauseSoundButton.GetComponent<RectTransform>().localPosition = new Vector3(98f, 0f, 0f);
         }
         else if (PlayerPrefs.GetString("SOUND").Contains("OFF"))
         {
-            Vector3 soundTogglePosition = _pauseSoundButton.GetComponent<RectTransform>().localPosition;
-            soundTogglePosition = new Vector3(148f, 0f, 0f);
-            _pauseSoundButton.GetComponent<RectTransform>().localPosition = soundTogglePosition;
+            _pauseSoundButton.GetComponent<RectTransform>().localPosition = new Vector3(148f, 0f, 0f);
         }
 
 
@@ -338,16 +334,12 @@ public class UIManagerGamePlay : MonoBehaviour
         if (PlayerPrefs.GetString("SOUND").Contains("ON"))
         {
             PlayerPrefs.SetString("SOUND", "OFF");
-            Vector3 soundTogglePosition = _pauseSoundButton.GetComponent<RectTransform>().localPosition;
-            soundTogglePosition = new Vector3(148f, 0f, 0f);
-            _pauseSoundButton.GetComponent<RectTransform>().localPosition = soundTogglePosition;
+            _pauseSoundButton.GetComponent<RectTransform>().localPosition = new Vector3(148f, 0f, 0f);
         }
         else if (PlayerPrefs.GetString("SOUND").Contains("OFF"))
         {
             PlayerPrefs.SetString("SOUND", "ON");
-            Vector3 soundTogglePosition = _pauseSoundButton.GetComponent<RectTransform>().localPosition;
-            soundTogglePosition = new Vector3(98f, 0f, 0f);
-            _pauseSoundButton.GetComponent<RectTransform>().localPosition = soundTogglePosition;
+            _pauseSoundButton.GetComponent<RectTransform>().localPosition = new Vector3(98f, 0f, 0f);
         }
     }
 
