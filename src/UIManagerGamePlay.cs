@@ -46,7 +46,7 @@ public class UIManagerGamePlay : MonoBehaviour
 
     private Text float_xp_value;
     AsyncOperation ao;
-    GameObject _temp;
+    GameObject _crashObject;
     public float _userTime;
 
     public Text _levelCmpltDistanceValue;
@@ -534,12 +534,12 @@ public class UIManagerGamePlay : MonoBehaviour
         InvokeRepeating("TimerStart", 0f, 1f);
        
 
-        // _temp is set by GetCrashObject. If nothing crashed through that path, the trains are not
-        // repositioned.
-        if (_temp != null)
+        // _crashObject is set by GetCrashObject. If nothing crashed through that path, the trains are
+        // not repositioned.
+        if (_crashObject != null)
         {
-            _temp.GetComponent<LevelFailed>().RespawnBackAIandPlayerTrain();
-            _temp.GetComponent<LevelFailed>().OwnTrainGoBakFast();
+            _crashObject.GetComponent<LevelFailed>().RespawnBackAIandPlayerTrain();
+            _crashObject.GetComponent<LevelFailed>().OwnTrainGoBakFast();
         }
 
         LevelFailed._levelFail = false;
@@ -754,6 +754,6 @@ public class UIManagerGamePlay : MonoBehaviour
 
     public void GetCrashObject(GameObject obj)
     {
-        _temp = obj;
+        _crashObject = obj;
     }
 }
