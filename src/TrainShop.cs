@@ -147,7 +147,7 @@ public class TrainShop : MonoBehaviour {
 	/// </summary>
 	private void Update()
 	{
-		_totalCoins.text = string.Empty + PlayerPrefs.GetInt ("TOTAL_COIN");
+		_totalCoins.text = PlayerPrefs.GetInt ("TOTAL_COIN").ToString ();
 
 		if (PlayerPrefs.GetInt("TRAIN2") == 1) {
 
@@ -238,7 +238,7 @@ public class TrainShop : MonoBehaviour {
 				_garagePanel.SetActive (false);
                 _allTrain.SetActive(false);
 
-			 _uiController.GetComponent<UIController> ().StoreTweenPlayForward ();
+			 _uiController.StoreTweenPlayForward ();
 
 			Debug.Log ("Insufficient Coins");
 
@@ -285,7 +285,7 @@ public class TrainShop : MonoBehaviour {
                 _allTrain.SetActive(false);
 		
 
-			 _uiController.GetComponent<UIController> ().StoreTweenPlayForward ();
+			 _uiController.StoreTweenPlayForward ();
 
 			Debug.Log ("Insufficient Coins");
 
@@ -329,7 +329,7 @@ public class TrainShop : MonoBehaviour {
 			_garagePanel.SetActive (false);
             _allTrain.SetActive(false);
 
-			 _uiController.GetComponent<UIController> ().StoreTweenPlayForward ();
+			 _uiController.StoreTweenPlayForward ();
 
 			Debug.Log ("Insufficient Coins");
 
@@ -354,7 +354,7 @@ public class TrainShop : MonoBehaviour {
                 _unlockAlltrainButton.SetActive(false);
             }
     
-			_uiController.GetComponent<UIController> ().GarageWatchFiveVideoButton ();
+			_uiController.GarageWatchFiveVideoButton ();
 
 		}
 	}

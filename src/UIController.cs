@@ -181,7 +181,6 @@ public class UIController : MonoBehaviour
         // 1 and 2 are hidden. If the count goes past the list, this loop throws.
         for (int i = 2; i <= PlayerPrefs.GetInt("COMPLETED_LEVEL"); i++)
         {
-            string str = "loc" + i.ToString();
             _lockImage[i - 2].SetActive(false);
         }
 
@@ -236,7 +235,6 @@ public class UIController : MonoBehaviour
             // count larger than the list just stops the loop.
             for (int i = 2; i <= PlayerPrefs.GetInt("COMPLETED_LEVEL"); i++)
             {
-                string str = "loc" + i.ToString();
                 _lockImage[i - 2].SetActive(false);
             }
         }
@@ -403,7 +401,7 @@ public class UIController : MonoBehaviour
         }
         // The int overload of Random.Range excludes the upper bound, so rang is 1 to 5, and each
         // value shows exactly one background.
-        rang = UnityEngine.Random.Range(1, 6);
+        rang = Random.Range(1, 6);
         if(rang == 1)
         {
             BgImg1.SetActive(true);

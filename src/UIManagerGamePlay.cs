@@ -20,7 +20,7 @@ public class UIManagerGamePlay : MonoBehaviour
     public GameObject TimeoutUnlockAlltrainBuyDul;
     public GameObject CrashedUnlockAlltrainBuy;
     public GameObject CrashedUnlockAlltrainBuyDul;
-    public UnityEngine.UI.Image fillImage;
+    public Image fillImage;
 
     public GameObject ClaimActive;
     public GameObject ClaimActiveDul;
@@ -315,7 +315,7 @@ public class UIManagerGamePlay : MonoBehaviour
         // timeScale must go back to 1 before loading. Otherwise the next scene starts frozen and
         // the loading coroutine may stall.
         Time.timeScale = 1;
-        StartCoroutine(LoadAsynchronously((SceneManager.GetActiveScene().name).ToString()));
+        StartCoroutine(LoadAsynchronously(SceneManager.GetActiveScene().name));
         PlayerPrefs.SetInt("RetryNext", 0);
     }
 
@@ -362,7 +362,7 @@ public class UIManagerGamePlay : MonoBehaviour
 
         // A bonus of 200 XP when no speed checkpoints were hit. It is added to _givenLevelXP
         // before that value is shown and saved.
-        if (ZenFulcrum.Track.MySpeedController._speedCheckPointCount == 0)
+        if (MySpeedController._speedCheckPointCount == 0)
         {
             print("Add 200 xp");
             float_xp_value.text = "+200\nxp";
@@ -372,10 +372,10 @@ public class UIManagerGamePlay : MonoBehaviour
         }
 
         // Distance and time are read from TempDistance and TempTime, which are written elsewhere.
-        _levelCmpltDistanceValue.text = string.Empty + PlayerPrefs.GetString("TempDistance") + " Km";
-        _levelCmpltTimeValue.text = string.Empty + PlayerPrefs.GetString("TempTime") + " sec";
-        _levelCmpltXp.text = string.Empty + _givenLevelXP;
-        _levelCmpltCashValue.text = string.Empty + _givenLevelPrizeCash.ToString();
+        _levelCmpltDistanceValue.text = PlayerPrefs.GetString("TempDistance") + " Km";
+        _levelCmpltTimeValue.text = PlayerPrefs.GetString("TempTime") + " sec";
+        _levelCmpltXp.text = _givenLevelXP.ToString();
+        _levelCmpltCashValue.text = _givenLevelPrizeCash.ToString();
 
         PlayerPrefs.SetInt("TOTAL_COIN", PlayerPrefs.GetInt("TOTAL_COIN") + _givenLevelPrizeCash);
         print("user time=="+_userTime);
@@ -402,7 +402,7 @@ public class UIManagerGamePlay : MonoBehaviour
     public void CashDoubler()
     {
         PlayerPrefs.SetInt("TOTAL_COIN", PlayerPrefs.GetInt("TOTAL_COIN") + _givenLevelPrizeCash);
-        _levelCmpltCashValue.text = string.Empty + (_givenLevelPrizeCash + _givenLevelPrizeCash).ToString();
+        _levelCmpltCashValue.text = (_givenLevelPrizeCash + _givenLevelPrizeCash).ToString();
     }
 
     /// <summary>
@@ -556,7 +556,7 @@ public class UIManagerGamePlay : MonoBehaviour
     {
         ShowInterstitialScript.instance.ShowInterstitialButtonClicked();
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
-        StartCoroutine(LoadAsynchronously((SceneManager.GetActiveScene().name).ToString()));
+        StartCoroutine(LoadAsynchronously(SceneManager.GetActiveScene().name));
     }
 
     public void FailHome()
@@ -734,7 +734,7 @@ public class UIManagerGamePlay : MonoBehaviour
         ButtonSoundManager._buttonSoundMannager.ButtonPlaySound();
         // The build order puts _LevelN at build index N-1, so index + 2 is the next level number.
         PlayerPrefs.SetInt("SELECTED_LEVEL", SceneManager.GetActiveScene().buildIndex + 2);
-        StartCoroutine(LoadAsynchronously("_Level" + (PlayerPrefs.GetInt("SELECTED_LEVEL")).ToString()));
+        StartCoroutine(LoadAsynchronously("_Level" + PlayerPrefs.GetInt("SELECTED_LEVEL")));
     }
 
     /// <summary>
