@@ -50,9 +50,9 @@ public class LevelLockUnlock : MonoBehaviour {
     {
         // The cast truncates toward zero, so an offset caught mid-slide matches no case and the
         // tap does nothing. For example, -1500.4 becomes -1500.
-        int a =(int) _uiController._moveValueLevelGrid;
+        int gridOffset =(int) _uiController._moveValueLevelGrid;
 
-        switch(a)
+        switch(gridOffset)
         {
             case -9000:
             {
@@ -365,9 +365,9 @@ public class LevelLockUnlock : MonoBehaviour {
     /// </summary>
     public void PlaySelectLevel()
     {
-        int a =(int) _uiController._moveValueLevelGrid;
+        int gridOffset =(int) _uiController._moveValueLevelGrid;
 
-        switch(a)
+        switch(gridOffset)
         {
             case -9000:
                 {
